@@ -10,12 +10,12 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Threading;
 using System.Windows.Forms;
-using JalneRel.Platform.GlobalModels.Market;
+using ApexInvesting.Platform.GlobalModels.Market;
 using DevExpress.Charts.Native;
 using DevExpress.Utils;
 using DevExpress.XtraCharts;
 using DevExpress.XtraCharts.Native;
-using TelmeTia;
+using ApexSolid;
 using MetaStock.DataAPI;
 
 
@@ -31,8 +31,8 @@ namespace Solid.Metastock.UI
 		readonly SolidInstrument_New Instrument;
 		readonly Thread DrawThread;
 
-		readonly ConcurrentQueue<TelmeTia.SolidBar> PendingBars = new ConcurrentQueue<TelmeTia.SolidBar>();
-		readonly ConcurrentDictionary<TelmeTia.SolidBar, ISeriesPoint> BarReference = new ConcurrentDictionary<TelmeTia.SolidBar, ISeriesPoint>();
+		readonly ConcurrentQueue<ApexSolid.SolidBar> PendingBars = new ConcurrentQueue<ApexSolid.SolidBar>();
+		readonly ConcurrentDictionary<ApexSolid.SolidBar, ISeriesPoint> BarReference = new ConcurrentDictionary<ApexSolid.SolidBar, ISeriesPoint>();
 
 		Series LongEntryFormat;
 		Series LongTargetFormat;
@@ -113,13 +113,13 @@ namespace Solid.Metastock.UI
 			canShowPrice = true;
 		}
 
-		void AddBarToChart(TelmeTia.SolidBar bar)
+		void AddBarToChart(ApexSolid.SolidBar bar)
 		{
 			var point = new SeriesPoint(bar.TimestampLocal, bar.Low, bar.High, bar.Open, bar.Close);
 			PriceSeries.Points.Add(point);
 		}
 
-		void UpdateBarToChart(TelmeTia.SolidBar bar)
+		void UpdateBarToChart(ApexSolid.SolidBar bar)
 		{
 			// The last point is changed in place, so the series must not be empty.
 			var point = (ISeriesPointInfo)PriceSeries.Points.Last();
@@ -153,7 +153,7 @@ namespace Solid.Metastock.UI
 
 			// Each plan becomes separate two-point series running from its start to its end time.
 			// This draws horizontal entry, stop and target lines in the template's style.
-			foreach (var tradingPlan in TelmeTia.DayTradingPlanClient.GetBasicTradingPlans(Instrument))
+			foreach (var tradingPlan in ApexSolid.DayTradingPlanClient.GetBasicTradingPlans(Instrument))
 			{
 				if (tradingPlan.Direction.IsUp)
 				{

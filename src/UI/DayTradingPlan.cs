@@ -20,7 +20,19 @@ namespace Solid.Metastock.UI
         {
             InitializeComponent();
             Workspace = workspace;
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            // The workspace initializes on a pool thread from its constructor, so it may have
+            // finished already. Subscribing once the window has its handle lets TryInvoke reach
+            // the UI thread.
             Workspace.OnInitialized += Workspace_OnInitialized;
+            if (Workspace.DataManagerState == MetaStock.DataAPI.DataManagerState.Connected)
+            {
+                Workspace_OnInitialized();
+            }
         }
 
         private void Workspace_OnInitialized()
@@ -29,6 +41,12 @@ namespace Solid.Metastock.UI
             // the UI thread.
             TryInvoke(() =>
                           {
+                              // Both the event and OnLoad may get here; the first one sets up.
+                              if (null != SelectedInstrumentEntry)
+                              {
+                                  return;
+                              }
+
                               foreach (var instrumentEntry in Workspace.InstrumentEntries)
                               {
                                   // The loop variable is copied so that each menu click captures
