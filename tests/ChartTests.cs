@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraCharts;
 using Solid.Metastock.UI;
@@ -67,6 +68,28 @@ namespace Solid.Metastock.Tests
             Assert.NotSame(chart, reopened);
             Assert.Equal(shown.Length, PricesShown(reopened).Series[0].Points.Count);
             reopened.Close();
+        }
+
+        [Fact]
+        public void AResubscribeThatFaultsEmptiesTheChartUntilTheBarsAreBack()
+        {
+            var folder = Data.NewFolder();
+            Data.Bars(folder, "AUD=", 30);
+            var workspace = new WorkSpace();
+            var form = DayTradingPlanTests.Open(workspace);
+            var c = PricesShown(ShowChart(form));
+
+            // Another logon makes the workspace resubscribe, with the pair's file gone.
+            File.Move(Path.Combine(folder, "AUD=.csv"), Path.Combine(folder, "AUD.bak"));
+            Data.ConnectedWorkSpace();
+            Data.Until(() => workspace.InstrumentEntries[0].SubscriptionState == MetaStock.DataAPI.SubscriptionState.Fault);
+            Data.Until(() => c.Series[0].Points.Count == 0);
+            Thread.Sleep(1200);
+            Application.DoEvents();
+
+            File.Move(Path.Combine(folder, "AUD.bak"), Path.Combine(folder, "AUD=.csv"));
+            Data.Until(() => c.Series[0].Points.Count == 30);
+            c.FindForm().Close();
         }
 
         [Fact]

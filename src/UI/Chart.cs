@@ -267,7 +267,9 @@ namespace Solid.Metastock.UI
 			// maximum has not been scrolled back before the last bar.
 			var scrollingAtTheRightEdge = initialRendering || (DateTime)(c.Diagram as XYDiagram).AxisX.Range.MaxValue >= InstrumentEntry.Bars.GetLastBar().TimestampLocal;
 
-			if (canShowPrice)
+			// A resubscribe empties the bars before the feed reports Loading, and a faulted one
+			// never reports it, so the bars are checked as well.
+			if (canShowPrice && InstrumentEntry.Bars.Count > 0)
 			{
 				PriceSeries.Points.BeginUpdate();
 
