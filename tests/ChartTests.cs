@@ -37,7 +37,7 @@ namespace Solid.Metastock.Tests
         {
             var folder = Data.NewFolder();
             Data.Bars(folder, "AUD=", 100);
-            File.WriteAllLines(Path.Combine(folder, "plans.tsv"), new[]
+            Data.Write(Path.Combine(folder, "plans.tsv"), new[]
                 {
                     Data.Plan("AUDUSD", "Breakout", "Long", Data.FirstBar, "0.663", "0.6615", "0.666,0.6645", ""),
                     Data.Plan("AUDUSD", "Fade", "Short", Data.FirstBar, "0.666", "0.6672", "0.6635,0.6645", "Notes"),

@@ -58,7 +58,7 @@ namespace Solid.Metastock.Tests
         {
             var folder = Data.NewFolder();
             var today = DateTime.UtcNow.Date;
-            File.WriteAllLines(Path.Combine(folder, "plans.tsv"), new[]
+            Data.Write(Path.Combine(folder, "plans.tsv"), new[]
                 {
                     Data.Plan("AUDUSD", "Early long", "Long", today.AddHours(8), "0.663", "0.6615", "0.6645,0.666", "Buy the dip"),
                     Data.Plan("AUDUSD", "Late short", "Short", today.AddHours(13), "0.666", "0.6672", "0.6645", ""),
@@ -88,7 +88,7 @@ namespace Solid.Metastock.Tests
         public void TheSymbolMenuSwitchesThePair()
         {
             var folder = Data.NewFolder();
-            File.WriteAllLines(Path.Combine(folder, "plans.tsv"), new[]
+            Data.Write(Path.Combine(folder, "plans.tsv"), new[]
                 {
                     Data.Plan("AUDUSD", "Aussie", "Long", DateTime.UtcNow.Date, "0.663", "0.6615", "0.6645", ""),
                     Data.Plan("USDJPY", "Yen", "Short", DateTime.UtcNow.Date, "151.5", "152", "150.75", ""),
