@@ -110,5 +110,31 @@ namespace Solid.Metastock.Tests
             Assert.Equal(45, c.Series[0].Points.Count);
             chart.Close();
         }
+
+        [Fact]
+        public void AZoomIntoAGapBetweenBarsEmptiesThePricesAndKeepsThePriceAxis()
+        {
+            // Bars 0 to 39, then none for eight hours, then bars 88 to 97: the 900 minutes shown
+            // hold bars on both sides of the gap.
+            var folder = Data.NewFolder();
+            Data.Write(Path.Combine(folder, "AUD=.csv"), Enumerable.Range(0, 40).Concat(Enumerable.Range(88, 10)).Select(i => Data.Row(i, 0.6600)));
+            var form = DayTradingPlanTests.Open(new WorkSpace());
+            var chart = ShowChart(form);
+            chart.ClientSize = new Size(900, 300);
+            var c = PricesShown(chart);
+            Data.Until(() => SpanInMinutes(c) == 900);
+            var axisY = ((XYDiagram)c.Diagram).AxisY.Range;
+            var priceAxis = new[] { axisY.MinValue, axisY.MaxValue };
+
+            // Scrolled back (as the chart control does; its stand-in can't) to end inside the gap,
+            // then zoomed in to 450 minutes, which hold no bar.
+            ((XYDiagram)c.Diagram).AxisX.Range.SetMinMaxValues(Data.FirstBar.AddMinutes(-40), Data.FirstBar.AddMinutes(860));
+            typeof(Control).GetMethod("OnMouseWheel", BindingFlags.Instance | BindingFlags.NonPublic)
+                           .Invoke(c, new object[] { new MouseEventArgs(MouseButtons.None, 0, 450, 150, 120) });
+            Data.Until(() => SpanInMinutes(c) == 450);
+            Assert.Equal(0, c.Series[0].Points.Count);
+            Assert.Equal(priceAxis, new[] { axisY.MinValue, axisY.MaxValue });
+            chart.Close();
+        }
     }
 }

@@ -285,9 +285,10 @@ namespace Solid.Metastock.UI
 				var lowerBound = upperBound.AddMinutes(-numMinutesDisplay);
 
 				// Points stay in ascending time order because the Price series sorts them
-				// ascending, so First and Last are the time extremes. The trimming loops always
-				// stop, because the earlier branches guarantee at least one point lies inside the
-				// range.
+				// ascending, so First and Last are the time extremes. The first trimming loop
+				// always stops, because the first branch leaves a point at or after lowerBound. The
+				// second can empty the series when the drawn points straddle the range with none
+				// inside it.
 				if (PriceSeries.Points.Count > 0)
 				{
 					if (PriceSeries.Points.Last().DateTimeArgument < lowerBound)
@@ -309,7 +310,7 @@ namespace Solid.Metastock.UI
 						}
 
 						// some drawn bars are newer, remove them
-						while (PriceSeries.Points[PriceSeries.Points.Count - 1].DateTimeArgument > upperBound)
+						while (PriceSeries.Points.Count > 0 && PriceSeries.Points[PriceSeries.Points.Count - 1].DateTimeArgument > upperBound)
 						{
 							PriceSeries.Points.RemoveAt(PriceSeries.Points.Count - 1);
 						}
@@ -388,7 +389,10 @@ namespace Solid.Metastock.UI
 				minPrice = Math.Max(0, minPrice);
 
 				(c.Diagram as XYDiagram).AxisX.Range.SetMinMaxValues(lowerBound, upperBound);
-				(c.Diagram as XYDiagram).AxisY.Range.SetMinMaxValues(minPrice, maxPrice);
+				// With no bar in the visible range the prices are still inverted, so the price axis
+				// keeps its last range.
+				if (minPrice <= maxPrice)
+					(c.Diagram as XYDiagram).AxisY.Range.SetMinMaxValues(minPrice, maxPrice);
 
 				PriceSeries.Points.EndUpdate();
 			}
