@@ -32,6 +32,12 @@ namespace Solid.Metastock.Tests
             return ((DateTime)range.MaxValue - (DateTime)range.MinValue).TotalMinutes;
         }
 
+        private static void TurnTheWheelAway(ChartControl c)
+        {
+            typeof(Control).GetMethod("OnMouseWheel", BindingFlags.Instance | BindingFlags.NonPublic)
+                           .Invoke(c, new object[] { new MouseEventArgs(MouseButtons.None, 0, 450, 150, 120) });
+        }
+
         [Fact]
         public void ShowsTheNewestBarsThePlanLinesAndTheFeedStatusAgainAfterItIsClosed()
         {
@@ -104,8 +110,7 @@ namespace Solid.Metastock.Tests
             Data.Until(() => SpanInMinutes(c) == 900);
 
             // A wheel turn away from the user narrows the 900 minutes shown to 450.
-            typeof(Control).GetMethod("OnMouseWheel", BindingFlags.Instance | BindingFlags.NonPublic)
-                           .Invoke(c, new object[] { new MouseEventArgs(MouseButtons.None, 0, 450, 150, 120) });
+            TurnTheWheelAway(c);
             Data.Until(() => SpanInMinutes(c) == 450);
             Assert.Equal(45, c.Series[0].Points.Count);
             chart.Close();
@@ -129,8 +134,7 @@ namespace Solid.Metastock.Tests
             // Scrolled back (as the chart control does; its stand-in can't) to end inside the gap,
             // then zoomed in to 450 minutes, which hold no bar.
             ((XYDiagram)c.Diagram).AxisX.Range.SetMinMaxValues(Data.FirstBar.AddMinutes(-40), Data.FirstBar.AddMinutes(860));
-            typeof(Control).GetMethod("OnMouseWheel", BindingFlags.Instance | BindingFlags.NonPublic)
-                           .Invoke(c, new object[] { new MouseEventArgs(MouseButtons.None, 0, 450, 150, 120) });
+            TurnTheWheelAway(c);
             Data.Until(() => SpanInMinutes(c) == 450);
             Assert.Equal(0, c.Series[0].Points.Count);
             Assert.Equal(priceAxis, new[] { axisY.MinValue, axisY.MaxValue });
