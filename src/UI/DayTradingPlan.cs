@@ -92,40 +92,40 @@ namespace Solid.Metastock.UI
         }
 
         private void SelectPreviousDay(object sender, EventArgs e)
-                                       {
-                                           var newDate = SelectedDate.AddDays(-1);
-                                           // Stepping back from Monday lands on Sunday, so two
-                                           // more days are skipped to reach Friday; landing on
-                                           // Saturday skips one more day. Example: Monday 10th
-                                           // becomes Friday 7th.
-                                           if(newDate.DayOfWeek == DayOfWeek.Sunday)
-                                           {
-                                               newDate = newDate.AddDays(-2);
-                                           }
-                                           else if(newDate.DayOfWeek == DayOfWeek.Saturday)
-                                           {
-                                               newDate = newDate.AddDays(-1);
-                                           }
-                                           SelectDate(newDate);
-                                       }
+        {
+            var newDate = SelectedDate.AddDays(-1);
+            // Stepping back from Monday lands on Sunday, so two
+            // more days are skipped to reach Friday; landing on
+            // Saturday skips one more day. Example: Monday 10th
+            // becomes Friday 7th.
+            if(newDate.DayOfWeek == DayOfWeek.Sunday)
+            {
+                newDate = newDate.AddDays(-2);
+            }
+            else if(newDate.DayOfWeek == DayOfWeek.Saturday)
+            {
+                newDate = newDate.AddDays(-1);
+            }
+            SelectDate(newDate);
+        }
 
         private void SelectNextDay(object sender, EventArgs e)
-                                   {
-                                       var newDate = SelectedDate.AddDays(1);
-                                       // Stepping forward from Friday lands on Saturday, so two
-                                       // more days are skipped to reach Monday. Example: Friday
-                                       // 7th becomes Monday 10th.
-                                       if (newDate.DayOfWeek == DayOfWeek.Saturday)
-                                       {
-                                           newDate = newDate.AddDays(2);
-                                       }
-                                       else if (newDate.DayOfWeek == DayOfWeek.Sunday)
-                                       {
-                                           newDate = newDate.AddDays(1);
-                                       }
+        {
+            var newDate = SelectedDate.AddDays(1);
+            // Stepping forward from Friday lands on Saturday, so two
+            // more days are skipped to reach Monday. Example: Friday
+            // 7th becomes Monday 10th.
+            if (newDate.DayOfWeek == DayOfWeek.Saturday)
+            {
+                newDate = newDate.AddDays(2);
+            }
+            else if (newDate.DayOfWeek == DayOfWeek.Sunday)
+            {
+                newDate = newDate.AddDays(1);
+            }
 
-                                       SelectDate(newDate);
-                                   }
+            SelectDate(newDate);
+        }
 
         private void bToday_Click(object sender, EventArgs e)
         {
@@ -222,11 +222,11 @@ namespace Solid.Metastock.UI
             // then restoring its previous state, with Normal used when it was minimised.
             chart.Invoke(new Action(() =>
                                     {
-                                        var s = chart.WindowState == FormWindowState.Minimized
-                                                    ? FormWindowState.Normal
-                                                    : chart.WindowState;
+                                        var windowState = chart.WindowState == FormWindowState.Minimized
+                                                              ? FormWindowState.Normal
+                                                              : chart.WindowState;
                                         chart.WindowState = FormWindowState.Minimized;
-                                        chart.WindowState = s;
+                                        chart.WindowState = windowState;
                                     }));
         }
 
