@@ -256,8 +256,7 @@ namespace Solid.Metastock.UI
 		{
 			// The status bar shows the manager state first, then this entry's subscription state
 			// and data status in brackets.
-			var s = Workspace.DataManagerState + " (" + InstrumentEntry.SubscriptionState + ", " + InstrumentEntry.DataStatus + ")";
-			lbSubscriptionState.Text = s;
+			lbSubscriptionState.Text = Workspace.DataManagerState + " (" + InstrumentEntry.SubscriptionState + ", " + InstrumentEntry.DataStatus + ")";
 
 			c.SuspendLayout();
 
@@ -279,8 +278,8 @@ namespace Solid.Metastock.UI
 				// The visible span is the number of bars that fit, times 10 minutes, with at least
 				// 10 minutes. For example, an 800 px chart at 10 px per bar fits 80 bars, which
 				// gives 800 minutes.
-				var barWidth = c.Width / pixelsPerBar;
-				var numMinutesDisplay = Math.Max(10, barWidth * 10);
+				var numBarsDisplay = c.Width / pixelsPerBar;
+				var numMinutesDisplay = Math.Max(10, numBarsDisplay * 10);
 
 				var lowerBound = upperBound.AddMinutes(-numMinutesDisplay);
 
@@ -325,10 +324,9 @@ namespace Solid.Metastock.UI
 				if (PriceSeries.Points.Count == 0)
 				{
 
-					foreach (var i in InstrumentEntry.Bars.GetIndexesOfBarsFinishingBetween(lowerBound, upperBound))
+					foreach (var index in InstrumentEntry.Bars.GetIndexesOfBarsFinishingBetween(lowerBound, upperBound))
 					{
 
-						var index = i;
 						var bar = InstrumentEntry.Bars.GetBar(index);
 						maxPrice = Math.Max(maxPrice, bar.High);
 						minPrice = Math.Min(minPrice, bar.Low);
@@ -427,8 +425,7 @@ namespace Solid.Metastock.UI
 			// floor of 1 keeps the division in Timer_Tick from dividing by zero.
 			var numBars = Math.Max(1, totalMinutes / 10);
 
-			var screenWidth = c.Width;
-			pixelsPerBar = Math.Max(1, screenWidth / numBars);
+			pixelsPerBar = Math.Max(1, c.Width / numBars);
 		}
 
 		/// <summary>
