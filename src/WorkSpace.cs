@@ -296,7 +296,7 @@ namespace Solid.Metastock
         /// </summary>
         private static SolidBars CreateSolidBars(SolidInstrument_New instrument)
         {
-            var providers = new SolidBarsConfiguration
+            var configuration = new SolidBarsConfiguration
             {
                 DaysBack = 30
             };
@@ -308,9 +308,7 @@ namespace Solid.Metastock
                 Value = 10,
             };
 
-            var bars = new SolidBars(providers, instrument, period);
-
-            return bars;
+            return new SolidBars(configuration, instrument, period);
         }
 
         #endregion
